@@ -12,32 +12,40 @@ using Xunit;
 
 namespace Microsoft.Ixronor.Tools.Tests
 {
-	public class WizardControlTests
+	public class WizardControlTests : IDisposable
 	{
 		#region Host helpers
+		private Form form = new Form();
+		private WizardPage[] pages;
+
+		public void Dispose()
+		{
+			this.form.Dispose();
+		}
+
 		/// <summary>
 		/// A 500x400 form holding a wizard, with the pages handed over the way a forms designer
 		/// writes it: put in the wizard's Controls, then WizardPages.AddRange.
 		/// </summary>
-		private static WizardControl Host(Form form, int pageCount, out WizardPage[] pages)
+		private WizardControl Host(int pageCount)
 		{
 			WizardControl wizard = new WizardControl();
-			pages = new WizardPage[pageCount];
+			this.pages = new WizardPage[pageCount];
 			for (int i = 0; i < pageCount; i++)
 			{
-				pages[i] = new WizardPage();
-				wizard.Controls.Add(pages[i]);
+				this.pages[i] = new WizardPage();
+				wizard.Controls.Add(this.pages[i]);
 			}
 			if (pageCount > 0)
-				wizard.WizardPages.AddRange(pages);
-			form.ClientSize = new Size(500, 400);
-			form.Controls.Add(wizard);
+				wizard.WizardPages.AddRange(this.pages);
+			this.form.ClientSize = new Size(500, 400);
+			this.form.Controls.Add(wizard);
 			return wizard;
 		}
 
-		private static void Show(Form form)
+		private void Show()
 		{
-			form.Show();
+			this.form.Show();
 			Application.DoEvents();
 		}
 
@@ -56,37 +64,29 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void ShownFormShowsFirstPageWithBackDisabledAndRaisesPageLoaded()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 3, out pages);
-				WizardPage loaded = null;
-				wizard.PageLoaded += delegate(WizardPage page) { loaded = page; };
-				Show(form);
+			WizardControl wizard = this.Host(3);
+			WizardPage loaded = null;
+			wizard.PageLoaded += delegate(WizardPage page) { loaded = page; };
+			this.Show();
 
-				Assert.Same(pages[0], loaded);
-				Assert.True(pages[0].Visible);
-				Assert.False(pages[1].Visible);
-				Assert.False(pages[2].Visible);
-				Assert.False(Button(wizard, "backButton").Enabled);
-				Assert.True(Button(wizard, "nextButton").Visible);
-				Assert.False(Button(wizard, "finishButton").Visible);
-			}
+			Assert.Same(this.pages[0], loaded);
+			Assert.True(this.pages[0].Visible);
+			Assert.False(this.pages[1].Visible);
+			Assert.False(this.pages[2].Visible);
+			Assert.False(Button(wizard, "backButton").Enabled);
+			Assert.True(Button(wizard, "nextButton").Visible);
+			Assert.False(Button(wizard, "finishButton").Visible);
 		}
 
 		[Fact]
 		public void WizardWithoutPagesOffersOnlyFinish()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 0, out pages);
-				Show(form);
+			WizardControl wizard = this.Host(0);
+			this.Show();
 
-				Assert.True(Button(wizard, "finishButton").Visible);
-				Assert.False(Button(wizard, "nextButton").Visible);
-				Assert.False(Button(wizard, "backButton").Enabled);
-			}
+			Assert.True(Button(wizard, "finishButton").Visible);
+			Assert.False(Button(wizard, "nextButton").Visible);
+			Assert.False(Button(wizard, "backButton").Enabled);
 		}
 		#endregion
 
@@ -94,75 +94,59 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void NextRaisesNextAndLoadsTheFollowingPageUntilFinishReplacesIt()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 3, out pages);
-				WizardControlEventArgs args = null;
-				wizard.Next += delegate(object sender, WizardControlEventArgs we) { args = we; };
-				Show(form);
+			WizardControl wizard = this.Host(3);
+			WizardControlEventArgs args = null;
+			wizard.Next += delegate(object sender, WizardControlEventArgs we) { args = we; };
+			this.Show();
 
-				Button(wizard, "nextButton").PerformClick();
-				Assert.Same(pages[0], args.CurrentPage);
-				Assert.Same(pages[1], args.NextPage);
-				Assert.Equal(1, wizard.CurrentPage);
-				Assert.True(pages[1].Visible);
-				Assert.False(pages[0].Visible);
-				Assert.Equal(0, pages[1].PreviousPage);
+			Button(wizard, "nextButton").PerformClick();
+			Assert.Same(this.pages[0], args.CurrentPage);
+			Assert.Same(this.pages[1], args.NextPage);
+			Assert.Equal(1, wizard.CurrentPage);
+			Assert.True(this.pages[1].Visible);
+			Assert.False(this.pages[0].Visible);
+			Assert.Equal(0, this.pages[1].PreviousPage);
 
-				Button(wizard, "nextButton").PerformClick();
-				Assert.True(Button(wizard, "finishButton").Visible);
-				Assert.False(Button(wizard, "nextButton").Visible);
-			}
+			Button(wizard, "nextButton").PerformClick();
+			Assert.True(Button(wizard, "finishButton").Visible);
+			Assert.False(Button(wizard, "nextButton").Visible);
 		}
 
 		[Fact]
 		public void NextHandlerThatRefusesStaysOnThePage()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 2, out pages);
-				wizard.Next += delegate(object sender, WizardControlEventArgs we) { we.AllowPageChange = false; };
-				Show(form);
+			WizardControl wizard = this.Host(2);
+			wizard.Next += delegate(object sender, WizardControlEventArgs we) { we.AllowPageChange = false; };
+			this.Show();
 
-				Button(wizard, "nextButton").PerformClick();
-				Assert.Equal(0, wizard.CurrentPage);
-				Assert.True(pages[0].Visible);
-			}
+			Button(wizard, "nextButton").PerformClick();
+			Assert.Equal(0, wizard.CurrentPage);
+			Assert.True(this.pages[0].Visible);
 		}
 
 		[Fact]
 		public void NextHandlerJumpsAndBackRetracesTheJump()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 4, out pages);
-				wizard.Next += delegate(object sender, WizardControlEventArgs we) { we.NextPage = pages[3]; };
-				Show(form);
-				Button(wizard, "nextButton").PerformClick();
-				Assert.Equal(3, wizard.CurrentPage);
-				Assert.Equal(0, pages[3].PreviousPage);
+			WizardControl wizard = this.Host(4);
+			wizard.Next += delegate(object sender, WizardControlEventArgs we) { we.NextPage = this.pages[3]; };
+			this.Show();
+			Button(wizard, "nextButton").PerformClick();
+			Assert.Equal(3, wizard.CurrentPage);
+			Assert.Equal(0, this.pages[3].PreviousPage);
 
-				Button(wizard, "backButton").PerformClick();
-				Assert.Equal(0, wizard.CurrentPage);
-				Assert.True(pages[0].Visible);
-			}
+			Button(wizard, "backButton").PerformClick();
+			Assert.Equal(0, wizard.CurrentPage);
+			Assert.True(this.pages[0].Visible);
 		}
 
 		[Fact]
 		public void NextPageOutsideTheListThrows()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 2, out pages);
-				wizard.Next += delegate(object sender, WizardControlEventArgs we) { we.NextPage = new WizardPage(); };
-				Show(form);
+			WizardControl wizard = this.Host(2);
+			wizard.Next += delegate(object sender, WizardControlEventArgs we) { we.NextPage = new WizardPage(); };
+			this.Show();
 
-				Assert.Throws<ArgumentOutOfRangeException>(() => Button(wizard, "nextButton").PerformClick());
-			}
+			Assert.Throws<ArgumentOutOfRangeException>(() => Button(wizard, "nextButton").PerformClick());
 		}
 		#endregion
 
@@ -170,30 +154,26 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void BackRaisesBackAndReturnsToThePreviousPageUnlessRefused()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 3, out pages);
-				WizardControlEventArgs args = null;
-				bool refuse = true;
-				wizard.Back += delegate(object sender, WizardControlEventArgs we) { args = we; we.AllowPageChange = !refuse; };
-				Show(form);
-				Button(wizard, "nextButton").PerformClick();
-				Button(wizard, "nextButton").PerformClick();
+			WizardControl wizard = this.Host(3);
+			WizardControlEventArgs args = null;
+			bool refuse = true;
+			wizard.Back += delegate(object sender, WizardControlEventArgs we) { args = we; we.AllowPageChange = !refuse; };
+			this.Show();
+			Button(wizard, "nextButton").PerformClick();
+			Button(wizard, "nextButton").PerformClick();
 
-				Button(wizard, "backButton").PerformClick();
-				Assert.Same(pages[2], args.CurrentPage);
-				Assert.Same(pages[1], args.NextPage);
-				Assert.Equal(2, wizard.CurrentPage);
+			Button(wizard, "backButton").PerformClick();
+			Assert.Same(this.pages[2], args.CurrentPage);
+			Assert.Same(this.pages[1], args.NextPage);
+			Assert.Equal(2, wizard.CurrentPage);
 
-				refuse = false;
-				Button(wizard, "backButton").PerformClick();
-				Button(wizard, "backButton").PerformClick();
-				Assert.Equal(0, wizard.CurrentPage);
-				Assert.True(pages[0].Visible);
-				Assert.False(pages[1].Visible);
-				Assert.False(Button(wizard, "backButton").Enabled);
-			}
+			refuse = false;
+			Button(wizard, "backButton").PerformClick();
+			Button(wizard, "backButton").PerformClick();
+			Assert.Equal(0, wizard.CurrentPage);
+			Assert.True(this.pages[0].Visible);
+			Assert.False(this.pages[1].Visible);
+			Assert.False(Button(wizard, "backButton").Enabled);
 		}
 		#endregion
 
@@ -201,20 +181,16 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void FinishButtonRaisesFinishAndShowFinishButtonSwapsNextForFinish()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 2, out pages);
-				int finished = 0;
-				wizard.Finish += delegate { finished++; };
-				Show(form);
+			WizardControl wizard = this.Host(2);
+			int finished = 0;
+			wizard.Finish += delegate { finished++; };
+			this.Show();
 
-				wizard.ShowFinishButton();
-				Assert.False(Button(wizard, "nextButton").Visible);
-				Assert.True(Button(wizard, "finishButton").Visible);
-				Button(wizard, "finishButton").PerformClick();
-				Assert.Equal(1, finished);
-			}
+			wizard.ShowFinishButton();
+			Assert.False(Button(wizard, "nextButton").Visible);
+			Assert.True(Button(wizard, "finishButton").Visible);
+			Button(wizard, "finishButton").PerformClick();
+			Assert.Equal(1, finished);
 		}
 		#endregion
 
@@ -222,18 +198,14 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void CancelButtonRaisesCancelThenClosesTheForm()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 2, out pages);
-				List<string> seen = new List<string>();
-				wizard.Cancel += delegate { seen.Add("Cancel"); };
-				form.FormClosed += delegate { seen.Add("Closed"); };
-				Show(form);
+			WizardControl wizard = this.Host(2);
+			List<string> seen = new List<string>();
+			wizard.Cancel += delegate { seen.Add("Cancel"); };
+			this.form.FormClosed += delegate { seen.Add("Closed"); };
+			this.Show();
 
-				Button(wizard, "cancelButton").PerformClick();
-				Assert.Equal(new string[] { "Cancel", "Closed" }, seen);
-			}
+			Button(wizard, "cancelButton").PerformClick();
+			Assert.Equal(new string[] { "Cancel", "Closed" }, seen);
 		}
 		#endregion
 
@@ -241,24 +213,20 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void ButtonEnabledPropertiesDriveTheButtons()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 3, out pages);
-				Show(form);
-				Button(wizard, "nextButton").PerformClick();
+			WizardControl wizard = this.Host(3);
+			this.Show();
+			Button(wizard, "nextButton").PerformClick();
 
-				wizard.NextButtonEnabled = false;
-				wizard.BackButtonEnabled = false;
-				wizard.FinishButtonEnabled = false;
-				wizard.CancelButtonEnabled = false;
-				Assert.False(Button(wizard, "nextButton").Enabled);
-				Assert.False(Button(wizard, "backButton").Enabled);
-				Assert.False(Button(wizard, "finishButton").Enabled);
-				Assert.False(Button(wizard, "cancelButton").Enabled);
-				Button(wizard, "cancelButton").Enabled = true;
-				Assert.True(wizard.CancelButtonEnabled);
-			}
+			wizard.NextButtonEnabled = false;
+			wizard.BackButtonEnabled = false;
+			wizard.FinishButtonEnabled = false;
+			wizard.CancelButtonEnabled = false;
+			Assert.False(Button(wizard, "nextButton").Enabled);
+			Assert.False(Button(wizard, "backButton").Enabled);
+			Assert.False(Button(wizard, "finishButton").Enabled);
+			Assert.False(Button(wizard, "cancelButton").Enabled);
+			Button(wizard, "cancelButton").Enabled = true;
+			Assert.True(wizard.CancelButtonEnabled);
 		}
 		#endregion
 
@@ -266,23 +234,19 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void ButtonsAreLaidOutFromTheFormOnPaintAndResize()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 2, out pages);
-				Show(form);
-				wizard.Refresh();
+			WizardControl wizard = this.Host(2);
+			this.Show();
+			wizard.Refresh();
 
-				Assert.Equal(new Point(416, 368), Button(wizard, "cancelButton").Location);
-				Assert.Equal(new Point(331, 368), Button(wizard, "nextButton").Location);
-				Assert.Equal(new Point(331, 368), Button(wizard, "finishButton").Location);
-				Assert.Equal(new Point(256, 368), Button(wizard, "backButton").Location);
-				Assert.Equal(new Rectangle(0, 354, 500, 3), wizard.Controls["separator"].Bounds);
+			Assert.Equal(new Point(416, 368), Button(wizard, "cancelButton").Location);
+			Assert.Equal(new Point(331, 368), Button(wizard, "nextButton").Location);
+			Assert.Equal(new Point(331, 368), Button(wizard, "finishButton").Location);
+			Assert.Equal(new Point(256, 368), Button(wizard, "backButton").Location);
+			Assert.Equal(new Rectangle(0, 354, 500, 3), wizard.Controls["separator"].Bounds);
 
-				form.ClientSize = new Size(600, 450);
-				Application.DoEvents();
-				Assert.Equal(new Point(516, 418), Button(wizard, "cancelButton").Location);
-			}
+			this.form.ClientSize = new Size(600, 450);
+			Application.DoEvents();
+			Assert.Equal(new Point(516, 418), Button(wizard, "cancelButton").Location);
 		}
 		#endregion
 
@@ -290,55 +254,47 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void PagePropertiesShowOnItsParts()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				Host(form, 1, out pages);
-				WizardPage page = pages[0];
-				Show(form);
-				Assert.True(Part(page, "header").Visible);
-				Assert.True(Part(page, "headerImage").Visible);
-				Assert.False(Part(page, "watermark").Visible);
+			this.Host(1);
+			WizardPage page = this.pages[0];
+			this.Show();
+			Assert.True(Part(page, "header").Visible);
+			Assert.True(Part(page, "headerImage").Visible);
+			Assert.False(Part(page, "watermark").Visible);
 
-				Bitmap image = new Bitmap(4, 4);
-				page.HeaderTitle = "Title";
-				page.HeaderSubtitle = "Subtitle";
-				page.HeaderImage = image;
-				page.WatermarkImage = image;
-				page.HeaderBackgroundColor = Color.Red;
-				page.WatermarkBackgroundColor = Color.Blue;
-				page.WatermarkVisible = true;
-				Assert.Equal("Title", Part(page, "title").Text);
-				Assert.Equal("Subtitle", Part(page, "subtitle").Text);
-				Assert.Same(image, ((PictureBox)Part(page, "headerImage")).Image);
-				Assert.Same(image, ((PictureBox)Part(page, "watermark")).Image);
-				Assert.Equal(Color.Red, Part(page, "header").BackColor);
-				Assert.Equal(Color.Blue, Part(page, "watermark").BackColor);
-				Assert.True(Part(page, "watermark").Visible);
-			}
+			Bitmap image = new Bitmap(4, 4);
+			page.HeaderTitle = "Title";
+			page.HeaderSubtitle = "Subtitle";
+			page.HeaderImage = image;
+			page.WatermarkImage = image;
+			page.HeaderBackgroundColor = Color.Red;
+			page.WatermarkBackgroundColor = Color.Blue;
+			page.WatermarkVisible = true;
+			Assert.Equal("Title", Part(page, "title").Text);
+			Assert.Equal("Subtitle", Part(page, "subtitle").Text);
+			Assert.Same(image, ((PictureBox)Part(page, "headerImage")).Image);
+			Assert.Same(image, ((PictureBox)Part(page, "watermark")).Image);
+			Assert.Equal(Color.Red, Part(page, "header").BackColor);
+			Assert.Equal(Color.Blue, Part(page, "watermark").BackColor);
+			Assert.True(Part(page, "watermark").Visible);
 		}
 
 		[Fact]
 		public void HeaderImageShowsOnlyWhileHeaderAndImageAreVisible()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				Host(form, 1, out pages);
-				WizardPage page = pages[0];
-				Show(form);
+			this.Host(1);
+			WizardPage page = this.pages[0];
+			this.Show();
 
-				page.HeaderVisible = false;
-				Assert.False(Part(page, "header").Visible);
-				page.HeaderImageVisible = true;
-				Assert.False(Part(page, "headerImage").Visible);
-				page.HeaderVisible = true;
-				Assert.True(Part(page, "headerImage").Visible);
-				page.HeaderImageVisible = false;
-				page.HeaderVisible = false;
-				page.HeaderVisible = true;
-				Assert.False(Part(page, "headerImage").Visible);
-			}
+			page.HeaderVisible = false;
+			Assert.False(Part(page, "header").Visible);
+			page.HeaderImageVisible = true;
+			Assert.False(Part(page, "headerImage").Visible);
+			page.HeaderVisible = true;
+			Assert.True(Part(page, "headerImage").Visible);
+			page.HeaderImageVisible = false;
+			page.HeaderVisible = false;
+			page.HeaderVisible = true;
+			Assert.False(Part(page, "headerImage").Visible);
 		}
 		#endregion
 
@@ -346,95 +302,80 @@ namespace Microsoft.Ixronor.Tools.Tests
 		[Fact]
 		public void WizardPagesWorksAsAListAndKeepsBackLinksNumbered()
 		{
-			using (Form form = new Form())
-			{
-				WizardControl wizard = new WizardControl();
-				form.Controls.Add(wizard);
-				WizardPage[] pages = new WizardPage[] { new WizardPage(), new WizardPage(), new WizardPage(), new WizardPage() };
-				foreach (WizardPage page in pages)
-					wizard.WizardPages.Add(page);
-				Assert.Same(wizard, pages[3].Parent);
-				Assert.Equal(-1, pages[0].PreviousPage);
-				Assert.Equal(2, pages[3].PreviousPage);
+			WizardControl wizard = new WizardControl();
+			this.form.Controls.Add(wizard);
+			this.pages = new WizardPage[] { new WizardPage(), new WizardPage(), new WizardPage(), new WizardPage() };
+			foreach (WizardPage page in this.pages)
+				wizard.WizardPages.Add(page);
+			Assert.Same(wizard, this.pages[3].Parent);
+			Assert.Equal(-1, this.pages[0].PreviousPage);
+			Assert.Equal(2, this.pages[3].PreviousPage);
 
-				wizard.WizardPages.RemoveAt(1);
-				Assert.Equal(0, pages[2].PreviousPage);
-				Assert.Equal(1, pages[3].PreviousPage);
-				wizard.WizardPages.Remove(pages[0]);
-				Assert.Equal(-1, pages[2].PreviousPage);
-				Assert.Equal(0, pages[3].PreviousPage);
+			wizard.WizardPages.RemoveAt(1);
+			Assert.Equal(0, this.pages[2].PreviousPage);
+			Assert.Equal(1, this.pages[3].PreviousPage);
+			wizard.WizardPages.Remove(this.pages[0]);
+			Assert.Equal(-1, this.pages[2].PreviousPage);
+			Assert.Equal(0, this.pages[3].PreviousPage);
 
-				wizard.WizardPages.Insert(0, pages[0]);
-				Assert.True(wizard.WizardPages.Contains(pages[0]));
-				Assert.False(wizard.WizardPages.Contains(pages[1]));
-				Assert.Equal(2, wizard.WizardPages.IndexOf(pages[3]));
-				object[] copy = new object[4];
-				wizard.WizardPages.CopyTo(copy, 1);
-				Assert.Equal(new object[] { null, pages[0], pages[2], pages[3] }, copy);
-				List<object> listed = new List<object>();
-				foreach (object page in wizard.WizardPages)
-					listed.Add(page);
-				Assert.Equal(new object[] { pages[0], pages[2], pages[3] }, listed);
+			wizard.WizardPages.Insert(0, this.pages[0]);
+			Assert.True(wizard.WizardPages.Contains(this.pages[0]));
+			Assert.False(wizard.WizardPages.Contains(this.pages[1]));
+			Assert.Equal(2, wizard.WizardPages.IndexOf(this.pages[3]));
+			object[] copy = new object[4];
+			wizard.WizardPages.CopyTo(copy, 1);
+			Assert.Equal(new object[] { null, this.pages[0], this.pages[2], this.pages[3] }, copy);
+			List<object> listed = new List<object>();
+			foreach (object page in wizard.WizardPages)
+				listed.Add(page);
+			Assert.Equal(new object[] { this.pages[0], this.pages[2], this.pages[3] }, listed);
 
-				wizard.WizardPages.Clear();
-				Assert.Equal(0, wizard.TotalPages);
-			}
+			wizard.WizardPages.Clear();
+			Assert.Equal(0, wizard.TotalPages);
 		}
 
 		[Fact]
 		public void RemovingTheCurrentPageControlReloadsTheSameIndex()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 3, out pages);
-				Show(form);
-				Button(wizard, "nextButton").PerformClick();
-				WizardPage loaded = null;
-				wizard.PageLoaded += delegate(WizardPage page) { loaded = page; };
+			WizardControl wizard = this.Host(3);
+			this.Show();
+			Button(wizard, "nextButton").PerformClick();
+			WizardPage loaded = null;
+			wizard.PageLoaded += delegate(WizardPage page) { loaded = page; };
 
-				wizard.Controls.Remove(pages[1]);
-				Assert.Equal(2, wizard.TotalPages);
-				Assert.Equal(1, wizard.CurrentPage);
-				Assert.Same(pages[2], loaded);
-				Assert.True(pages[2].Visible);
-				Assert.Equal(0, pages[2].PreviousPage);
-			}
+			wizard.Controls.Remove(this.pages[1]);
+			Assert.Equal(2, wizard.TotalPages);
+			Assert.Equal(1, wizard.CurrentPage);
+			Assert.Same(this.pages[2], loaded);
+			Assert.True(this.pages[2].Visible);
+			Assert.Equal(0, this.pages[2].PreviousPage);
 		}
 
 		[Fact]
 		public void RemovingTheLastPageControlLoadsThePageBefore()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 3, out pages);
-				Show(form);
-				Button(wizard, "nextButton").PerformClick();
-				Button(wizard, "nextButton").PerformClick();
+			WizardControl wizard = this.Host(3);
+			this.Show();
+			Button(wizard, "nextButton").PerformClick();
+			Button(wizard, "nextButton").PerformClick();
 
-				wizard.Controls.Remove(pages[2]);
-				Assert.Equal(1, wizard.CurrentPage);
-				Assert.True(pages[1].Visible);
-				Assert.True(Button(wizard, "finishButton").Visible);
-			}
+			wizard.Controls.Remove(this.pages[2]);
+			Assert.Equal(1, wizard.CurrentPage);
+			Assert.True(this.pages[1].Visible);
+			Assert.True(Button(wizard, "finishButton").Visible);
 		}
 
 		[Fact]
 		public void RemovingTheOnlyPageControlLoadsNothing()
 		{
-			using (Form form = new Form())
-			{
-				WizardPage[] pages;
-				WizardControl wizard = Host(form, 1, out pages);
-				Show(form);
-				bool loaded = false;
-				wizard.PageLoaded += delegate(WizardPage page) { loaded = true; };
+			WizardControl wizard = this.Host(1);
+			this.Show();
+			bool loaded = false;
+			wizard.PageLoaded += delegate(WizardPage page) { loaded = true; };
 
-				wizard.Controls.Remove(pages[0]);
-				Assert.Equal(0, wizard.TotalPages);
-				Assert.False(loaded);
-			}
+			wizard.Controls.Remove(this.pages[0]);
+			Assert.Equal(0, wizard.TotalPages);
+			Assert.False(loaded);
 		}
 
 		[Fact]
