@@ -389,7 +389,8 @@ namespace Microsoft.Ixronor.Tools
 		/// Removing a page control drops it from the collection and rebuilds sequential back links
 		/// from the current page on. The same index is reloaded, or the one before it if the
 		/// removed page was last. Example: on page 2 of 3, removing it loads page 1. When the only
-		/// page is removed, nothing is loaded.
+		/// page is removed, nothing is loaded. A page removed before the current one leaves the
+		/// current page shown, at its index less one.
 		/// </summary>
 		private void WizardControl_ControlRemoved(object sender, ControlEventArgs e)
 		{
@@ -424,6 +425,9 @@ namespace Microsoft.Ixronor.Tools
 
 		private void Pages_PageRemoved(object sender, WizardPageEventArgs wpe)
 		{
+			// A page removed before the current one shifts the current page down by one.
+			if(wpe.ActionPage < currentPage)
+				currentPage--;
 			for(int i = wpe.ActionPage; i<WizardPages.Count; i++)
 				this.WizardPages[i].PreviousPage = i-1;
 		}

@@ -352,6 +352,19 @@ namespace Microsoft.Ixronor.Tools.Tests
 		}
 
 		[Fact]
+		public void RemovingAPageControlBeforeTheCurrentPageKeepsTheCurrentPageShown()
+		{
+			WizardControl wizard = this.Host(3);
+			this.Show();
+			Button(wizard, "nextButton").PerformClick();
+
+			wizard.Controls.Remove(this.pages[0]);
+			Assert.Equal(0, wizard.CurrentPage);
+			Assert.True(this.pages[1].Visible);
+			Assert.False(this.pages[2].Visible);
+		}
+
+		[Fact]
 		public void RemovingTheLastPageControlLoadsThePageBefore()
 		{
 			WizardControl wizard = this.Host(3);
