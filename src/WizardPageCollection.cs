@@ -39,16 +39,16 @@ namespace Microsoft.Ixronor.Tools
 		/// The argument is the index of the added page. The owner uses it to set that page's back
 		/// link.
 		/// </summary>
-		public void OnAdded(int lastPage)
+		public void OnAdded(int actionPage)
 		{
 			if(this.PageAdded != null)
-				this.PageAdded(this, new WizardPageEventArgs(lastPage));
+				this.PageAdded(this, new WizardPageEventArgs(actionPage));
 		}
 
-		public void OnRemoved(int lastPage)
+		public void OnRemoved(int actionPage)
 		{
 			if(PageRemoved != null)
-				PageRemoved(this,new WizardPageEventArgs(lastPage));
+				PageRemoved(this,new WizardPageEventArgs(actionPage));
 		}
 		
 		//
